@@ -87,7 +87,7 @@ namespace TorvoDex
                     // Only top-level files are added; subfolders are skipped.
                     var fileEntries = Directory.GetFiles(directory);
                     foreach (var fileName in fileEntries)
-                        _zip.CreateEntryFromFile(fileName, fileName);
+                        _zip.CreateEntryFromFile(fileName, fName + "/" + Path.GetFileName(fileName));
                 }
             }
             catch (Exception e)
