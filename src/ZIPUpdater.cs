@@ -1,3 +1,7 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+
 namespace TorvoDex
 {
     /// <summary>
@@ -8,6 +12,23 @@ namespace TorvoDex
         private string _lastErrorDsc="";
         public void UpdateFile(string zipFilePath, string entryPath, string updatefilePath)
         {
+            try
+            {
+                // The new content is opened before the archive, so a missing file leaves the
+                // archive as it was; disposing the archive writes the change to disk.
+                using (var source = File.OpenRead(updatefilePath))
+                using (var zip = ZipFile.Open(zipFilePath, ZipArchiveMode.Update))
+                {
+                    zip.GetEntry(entryPath)?.Delete();
+                    using (var target = zip.CreateEntry(entryPath).Open())
+                        source.CopyTo(target);
+                }
+                _lastErrorDsc = "";
+            }
+            catch (Exception e)
+            {
+                _lastErrorDsc = e.Message;
+            }
         }
         public string ErrorDescription()
         {
