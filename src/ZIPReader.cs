@@ -17,8 +17,10 @@ namespace TorvoDex
         {
             try
             {
+                Close();
                 // OpenRead keeps the file open and readable until Close disposes the archive.
                 _zip = ZipFile.OpenRead(file);
+                _lastErrorDsc = "";
             }
             catch (Exception e)
             {

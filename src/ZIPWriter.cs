@@ -17,8 +17,10 @@ namespace TorvoDex
         {
             try
             {
+                Close();
                 // Create mode fails if the file already exists, and entries cannot be read back.
                 _zip = ZipFile.Open(file, ZipArchiveMode.Create);
+                _lastErrorDsc = "";
             }
             catch (Exception e)
             {

@@ -62,6 +62,7 @@ namespace TorvoDex.Tests
             Assert.Equal("ZIP file not found", _reader.ErrorDescription());
 
             _reader.Open(ZipPath);
+            Assert.Equal("", _reader.ErrorDescription());
             _reader.Extract("none.txt", Path.Combine(Root, "none.txt"));
             Assert.NotEqual("", _reader.ErrorDescription());
 

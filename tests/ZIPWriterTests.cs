@@ -16,6 +16,7 @@ namespace TorvoDex.Tests
         {
             var file = Path.Combine(In, "a.csv");
             _writer.AddFile(file);
+            _writer.Open(Path.Combine(Root, "next.zip"));
             _writer.Close();
 
             Assert.Equal("", _writer.ErrorDescription());
@@ -70,6 +71,9 @@ namespace TorvoDex.Tests
             existing.AddFile(Path.Combine(In, "b.txt"));
             Assert.Equal("ZIP file not found", existing.ErrorDescription());
             Assert.Single(Names(ZipPath));
+            existing.Open(Path.Combine(Root, "next.zip"));
+            Assert.Equal("", existing.ErrorDescription());
+            existing.Close();
         }
     }
 }
