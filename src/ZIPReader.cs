@@ -45,13 +45,12 @@ namespace TorvoDex
         {
             // The result is an empty array, not null, when no archive is open or listing fails.
             var files = new string[0];
-            var i = 0;
             try
             {
                 if (init())
                 {
                     files = new string[_zip.Entries.Count];
-                    for (; i < _zip.Entries.Count; i++)
+                    for (var i = 0; i < _zip.Entries.Count; i++)
                         files[i] = _zip.Entries[i].FullName;
                 }
             }
